@@ -1,0 +1,9 @@
+namespace PTD.data {
+	/// <summary>
+	/// Payout has no members yet.
+	/// </summary>
+	class Payout {
+		public Payout() {
+		}
+	}
+}
