@@ -11,6 +11,8 @@ namespace PTD {
 		/// </summary>
 		[STAThread]
 		static void Main() {
+			// Reads the log4net section of PTD.exe.config, so that AppManager.Debug reaches the log file.
+			log4net.Config.XmlConfigurator.Configure();
 			// Visual styles must be enabled before any form is created.
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);

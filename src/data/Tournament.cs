@@ -311,25 +311,27 @@ namespace PTD.data {
 
         public void ClearBlindSchedules() {
             m_BlindScheudles.Clear();
+            UpdateBlindLevels();
         }
 
         /// <summary>
         /// Replaces the whole schedule. The small blind grows linearly, for example start 5 and
-        /// increase 5 gives 5, 10, 15 and so on. Levels run from 1 to theLevel.
+        /// increase 5 gives 5, 10, 15 and so on, and the big blind keeps the start ratio, so 5/10
+        /// gives 10/20, 15/30. Levels run from 1 to theLevel.
         /// </summary>
         public void AutoGenerateBlindSchedule(int theStartSmall, int theStartBig,
                                                 int theLevel, int theIncrease, int theMinutes,
                                                  int theAnte) {
             ClearBlindSchedules();
-            int increment = theStartSmall / theStartBig;
+            int increment = theStartBig / theStartSmall;
             for (int i = 0; i < theLevel; i++) {
                 BlindSchedule blind = new BlindSchedule();
                 blind.SmallBlind = theStartSmall + (i * theIncrease);
-                blind.BigBlind = blind.SmallBlind / (increment);
+                blind.BigBlind = blind.SmallBlind * (increment);
                 blind.Level = i + 1;
                 blind.Duration = theMinutes;
                 blind.Ante = theAnte;
-                this.m_BlindScheudles.Add(blind);
+                AddBlindSchedule(blind);
             }
         }
 
@@ -431,9 +433,8 @@ namespace PTD.data {
 
 
         /// <summary>
-        /// The scan starts at the entry after the current one and does not stop early. It therefore
-        /// ends on the last Round entry from that point onward, or on the current entry if there is
-        /// none.
+        /// The scan starts at the entry after the current one and stops at the first Round entry
+        /// from that point onward; it returns the current entry if there is none.
         /// </summary>
         public BlindSchedule FindNextBlindSchedule {
             get {
@@ -442,6 +443,7 @@ namespace PTD.data {
                 for (; i <= m_BlindScheudles.Count; i++) {
                     if (m_BlindScheudles[i - 1].Type == BlindType.Round) {
                         blind = m_BlindScheudles[i - 1];
+                        break;
                     }
                 }
 

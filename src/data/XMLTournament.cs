@@ -226,9 +226,10 @@ namespace PTD.data {
             XmlNode buyInNode = m_XMLDoc.SelectSingleNode("//Buyin");
 
                 if (buyInNode != null ) {
-                    // Convert.ToInt32 throws FormatException on non-numeric text; a missing
-                    // element just leaves the tournament's current value in place.
-                    m_CurrentTournament.BuyIn = Convert.ToInt32(buyInNode.InnerText) ;
+                    // Convert.ToSingle reads the float that Save writes and throws FormatException
+                    // on non-numeric text; a missing element just leaves the tournament's current
+                    // value in place.
+                    m_CurrentTournament.BuyIn = Convert.ToSingle(buyInNode.InnerText) ;
                 }
 
                 XmlNode startingNode = m_XMLDoc.SelectSingleNode("//StartingChips");
