@@ -449,7 +449,7 @@ namespace PTD {
 
         #endregion
 
-        #region Windows Form Designer generated code
+        #region Layout
 
         private static Label NewLabel(Control theParent, string theText, int theX, int theY, int theWidth) {
             Label label = new Label();

@@ -40,7 +40,9 @@ namespace PTD.Tests {
                 Directory.Delete(folder, true);
             }
         }
+    }
 
+    public class DebugLogTests {
         [Fact]
         public void DebugLinesReachTheConfiguredLogFile() {
             string config = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PTD.config");
