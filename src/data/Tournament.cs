@@ -316,18 +316,17 @@ namespace PTD.data {
 
         /// <summary>
         /// Replaces the whole schedule. The small blind grows linearly, for example start 5 and
-        /// increase 5 gives 5, 10, 15 and so on, and the big blind keeps the start ratio, so 5/10
-        /// gives 10/20, 15/30. Levels run from 1 to theLevel.
+        /// increase 5 gives 5, 10, 15 and so on, and the big blind keeps the start ratio, rounded
+        /// down, so 5/10 gives 10/20, 15/30 and 10/25 gives 20/50. Levels run from 1 to theLevel.
         /// </summary>
         public void AutoGenerateBlindSchedule(int theStartSmall, int theStartBig,
                                                 int theLevel, int theIncrease, int theMinutes,
                                                  int theAnte) {
             ClearBlindSchedules();
-            int increment = theStartBig / theStartSmall;
             for (int i = 0; i < theLevel; i++) {
                 BlindSchedule blind = new BlindSchedule();
                 blind.SmallBlind = theStartSmall + (i * theIncrease);
-                blind.BigBlind = blind.SmallBlind * (increment);
+                blind.BigBlind = (int)((long)blind.SmallBlind * theStartBig / theStartSmall);
                 blind.Level = i + 1;
                 blind.Duration = theMinutes;
                 blind.Ante = theAnte;

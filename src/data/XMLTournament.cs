@@ -193,8 +193,8 @@ namespace PTD.data {
 
                 rootNode.AppendChild(rootPayoutsNode);
 
-                // Every payout is written in order, with no limit on how many; Load reads back at
-                // most ten.
+                // Every payout is written in order, with no limit on how many; Load reads them all
+                // back.
                 foreach (int i in m_CurrentTournament.Payouts) {
  
                     XmlNode payoutNode = m_XMLDoc.CreateElement(NODE_PAYOUT);
@@ -320,19 +320,16 @@ namespace PTD.data {
 
                     XmlNodeList payoutNodeList = m_XMLDoc.SelectNodes("//Payout");
 
-                    // The array is always ten long and zero-filled: fewer than ten Payout elements
-                    // leave the remaining places at 0, and an eleventh makes payouts[i] throw
-                    // IndexOutOfRangeException.
-                    int[] payouts = new int[10];
+                    // The array is at least ten long and zero-filled: fewer than ten Payout
+                    // elements leave the remaining places at 0, and more than ten are all kept.
+                    int[] payouts = new int[Math.Max(10, payoutNodeList.Count)];
 
                     for (int i = 0; i < payoutNodeList.Count; i ++) {
                        
                         XmlNode payoutNode = payoutNodeList[i];
 
                         if ( payoutNode != null ) {
-                            // Each payout is parsed as Int16, so a saved value above 32767
-                            // (written from an int by Save) throws OverflowException on load.
-                            payouts[i] = Convert.ToInt16( payoutNode.InnerText );
+                            payouts[i] = Convert.ToInt32( payoutNode.InnerText );
                         }
                     }
 

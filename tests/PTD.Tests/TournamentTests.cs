@@ -102,6 +102,10 @@ namespace PTD.Tests {
             Assert.All(tournament.BlindSchedules, b => Assert.Equal(1, b.Ante));
             tournament.AddBlindSchedule(Entry(BlindType.Round, 20, 40));
             Assert.Equal("R1 R2 R3 R4", Levels(tournament));
+
+            tournament.AutoGenerateBlindSchedule(10, 25, 3, 10, 20, 0);
+            Assert.Equal(new[] { "10/25", "20/50", "30/75" },
+                tournament.BlindSchedules.ConvertAll(b => b.SmallBlind + "/" + b.BigBlind));
         }
 
         [Fact]
@@ -225,6 +229,12 @@ namespace PTD.Tests {
                     opened.Players.ConvertAll(p => p.UserName + p.CurrentTable + p.CurrentSeat));
                 Assert.Equal("R1 B1 R2", Levels(opened));
                 Assert.Equal(20, opened.BlindSchedules[2].BigBlind);
+                Assert.Equal(tournament.Payouts, opened.Payouts);
+
+                tournament.Payouts = new[] { 40000, 30, 10, 0, 0, 0, 0, 0, 0, 0, 7 };
+                new XMLTournament(file, tournament).Save();
+                opened = new Tournament();
+                new XMLTournament(file, opened).Load();
                 Assert.Equal(tournament.Payouts, opened.Payouts);
             }
             finally {
