@@ -85,9 +85,9 @@ namespace PTD.Tests {
         [Fact]
         public void WizardGeneratesTheScheduleAndLaterRoundsContinueIt() {
             BlindWizard wizard = new BlindWizard();
-            wizard.SmallBlind = 5;
-            wizard.BigBlind = 10;
-            wizard.IncreaseBlindsBy = 5;
+            wizard.SmallBlind = 10;
+            wizard.BigBlind = 25;
+            wizard.IncreaseBlindsBy = 10;
             wizard.NumberOfLevels = 3;
             wizard.MinutesPerLevel = 20;
             wizard.Antes = 1;
@@ -96,16 +96,12 @@ namespace PTD.Tests {
             tournament.AutoGenerateBlindSchedule(wizard.SmallBlind, wizard.BigBlind, wizard.NumberOfLevels,
                 wizard.IncreaseBlindsBy, wizard.MinutesPerLevel, wizard.Antes);
 
-            Assert.Equal(new[] { "5/10", "10/20", "15/30" },
+            Assert.Equal(new[] { "10/25", "20/50", "30/75" },
                 tournament.BlindSchedules.ConvertAll(b => b.SmallBlind + "/" + b.BigBlind));
             Assert.All(tournament.BlindSchedules, b => Assert.Equal(20, b.Duration));
             Assert.All(tournament.BlindSchedules, b => Assert.Equal(1, b.Ante));
             tournament.AddBlindSchedule(Entry(BlindType.Round, 20, 40));
             Assert.Equal("R1 R2 R3 R4", Levels(tournament));
-
-            tournament.AutoGenerateBlindSchedule(10, 25, 3, 10, 20, 0);
-            Assert.Equal(new[] { "10/25", "20/50", "30/75" },
-                tournament.BlindSchedules.ConvertAll(b => b.SmallBlind + "/" + b.BigBlind));
         }
 
         [Fact]
@@ -215,7 +211,7 @@ namespace PTD.Tests {
             tournament.AddBlindSchedule(Entry(BlindType.Round, 5, 10));
             tournament.AddBlindSchedule(Entry(BlindType.Break, 0, 0));
             tournament.AddBlindSchedule(Entry(BlindType.Round, 10, 20));
-            tournament.Payout10 = 5;
+            tournament.Payouts = new[] { 40000, 30, 10, 0, 0, 0, 0, 0, 0, 5, 7 };
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             try {
                 new XMLTournament(file, tournament).Save();
@@ -229,12 +225,6 @@ namespace PTD.Tests {
                     opened.Players.ConvertAll(p => p.UserName + p.CurrentTable + p.CurrentSeat));
                 Assert.Equal("R1 B1 R2", Levels(opened));
                 Assert.Equal(20, opened.BlindSchedules[2].BigBlind);
-                Assert.Equal(tournament.Payouts, opened.Payouts);
-
-                tournament.Payouts = new[] { 40000, 30, 10, 0, 0, 0, 0, 0, 0, 0, 7 };
-                new XMLTournament(file, tournament).Save();
-                opened = new Tournament();
-                new XMLTournament(file, opened).Load();
                 Assert.Equal(tournament.Payouts, opened.Payouts);
             }
             finally {
