@@ -180,7 +180,7 @@ namespace PTD.data {
             int scount = 0;
 
             for (int i = thePos; i < this.m_Players.Count; i++) {
-                Player player = (Player)this.m_Players[i];
+                Player player = this.m_Players[i];
 
                 if ((player.CurrentTable == -1) &&
                     (player.CurrentSeat == -1) &&
@@ -264,7 +264,7 @@ namespace PTD.data {
             int bcount = 1;
             for (int i = 0; i < m_BlindScheudles.Count; i++)
             {
-                BlindSchedule blind = (BlindSchedule)m_BlindScheudles[i];
+                BlindSchedule blind = m_BlindScheudles[i];
                 if (blind.Type == BlindType.Round)
                 {
                     blind.Level = rcount++;
@@ -342,7 +342,7 @@ namespace PTD.data {
             get {
                 int count = 0;
                 for (int i = 0; i < m_Players.Count; i++) {
-                    Player player = (Player)m_Players[i];
+                    Player player = m_Players[i];
                     if (player.In) {
                         count++;
                     }
@@ -472,8 +472,7 @@ namespace PTD.data {
                 }
             }
             if (found) {
-                DateTime dt = m_CurrentBlindSchedule.StartTime.AddMinutes(min);
-                return dt;
+                return m_CurrentBlindSchedule.StartTime.AddMinutes(min);
             }
 
             return new DateTime(0);

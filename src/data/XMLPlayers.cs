@@ -203,7 +203,7 @@ namespace PTD.data
             {
                 // Every field is written even when empty, so each saved Player has all ten child
                 // elements.
-                Player thePlayer = (Player)pair.Value;
+                Player thePlayer = pair.Value;
 
                 // Player elements are appended in SortedList order, so the saved file is ordered
                 // by username.
