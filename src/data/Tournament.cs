@@ -228,10 +228,10 @@ namespace PTD.data {
             }
         }
 
-        private List<BlindSchedule> m_BlindScheudles;
+        private List<BlindSchedule> m_BlindSchedules;
         public List<BlindSchedule> BlindSchedules {
-            get { return m_BlindScheudles; }
-            set { m_BlindScheudles = value; }
+            get { return m_BlindSchedules; }
+            set { m_BlindSchedules = value; }
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace PTD.data {
                 theBlind.BigBlind = 0;
             }
             m_LastDuration = theBlind.Duration;
-            m_BlindScheudles.Add(theBlind);
+            m_BlindSchedules.Add(theBlind);
         }
 
         /// <summary>
@@ -262,9 +262,9 @@ namespace PTD.data {
         {
             int rcount = 1;
             int bcount = 1;
-            for (int i = 0; i < m_BlindScheudles.Count; i++)
+            for (int i = 0; i < m_BlindSchedules.Count; i++)
             {
-                BlindSchedule blind = m_BlindScheudles[i];
+                BlindSchedule blind = m_BlindSchedules[i];
                 if (blind.Type == BlindType.Round)
                 {
                     blind.Level = rcount++;
@@ -297,7 +297,7 @@ namespace PTD.data {
                 theBlind.BigBlind = 0;
             }
             m_LastDuration = theBlind.Duration;
-            m_BlindScheudles.Insert(theIndex, theBlind);
+            m_BlindSchedules.Insert(theIndex, theBlind);
             UpdateBlindLevels(); 
         }
 
@@ -305,12 +305,12 @@ namespace PTD.data {
         /// Renumbering after removal closes the gap that the deleted level leaves.
         /// </summary>
         public void DeleteBlindSchedule(BlindSchedule theBlind) {
-            m_BlindScheudles.Remove(theBlind);            
+            m_BlindSchedules.Remove(theBlind);            
             UpdateBlindLevels(); 
         }
 
         public void ClearBlindSchedules() {
-            m_BlindScheudles.Clear();
+            m_BlindSchedules.Clear();
             UpdateBlindLevels();
         }
 
@@ -439,9 +439,9 @@ namespace PTD.data {
             get {
                 int i = m_CurrentRound + 1;
                 BlindSchedule blind = m_CurrentBlindSchedule;
-                for (; i <= m_BlindScheudles.Count; i++) {
-                    if (m_BlindScheudles[i - 1].Type == BlindType.Round) {
-                        blind = m_BlindScheudles[i - 1];
+                for (; i <= m_BlindSchedules.Count; i++) {
+                    if (m_BlindSchedules[i - 1].Type == BlindType.Round) {
+                        blind = m_BlindSchedules[i - 1];
                         break;
                     }
                 }
@@ -461,8 +461,8 @@ namespace PTD.data {
             int i = m_CurrentRound + 1;
             int min = m_CurrentBlindSchedule.Duration;
             bool found = false;
-            for (; i <= m_BlindScheudles.Count; i++) {
-                BlindSchedule blind = m_BlindScheudles[i - 1];
+            for (; i <= m_BlindSchedules.Count; i++) {
+                BlindSchedule blind = m_BlindSchedules[i - 1];
                 if (blind.Type == theType) {
                     found = true;
                     break;
@@ -485,8 +485,8 @@ namespace PTD.data {
         public bool StartGame() {
             this.m_CurrentRound = 1;
             this.m_StartTime = DateTime.Now;
-            if (m_BlindScheudles.Count >= m_CurrentRound) {
-                m_CurrentBlindSchedule = m_BlindScheudles[m_CurrentRound - 1];
+            if (m_BlindSchedules.Count >= m_CurrentRound) {
+                m_CurrentBlindSchedule = m_BlindSchedules[m_CurrentRound - 1];
                 m_CurrentBlindSchedule.StartTime = m_StartTime;
                 m_CurrentSmallBlind = m_CurrentBlindSchedule.SmallBlind;
                 m_CurrentBigBlind = m_CurrentBlindSchedule.BigBlind;
@@ -503,8 +503,8 @@ namespace PTD.data {
         /// </summary>
         public void NextRound() {
             m_CurrentRound++;
-            if (m_BlindScheudles.Count >= m_CurrentRound) {
-                m_CurrentBlindSchedule = m_BlindScheudles[m_CurrentRound - 1];
+            if (m_BlindSchedules.Count >= m_CurrentRound) {
+                m_CurrentBlindSchedule = m_BlindSchedules[m_CurrentRound - 1];
                 m_CurrentBlindSchedule.StartTime = DateTime.Now;
                 m_CurrentSmallBlind = m_CurrentBlindSchedule.SmallBlind;
                 m_CurrentBigBlind = m_CurrentBlindSchedule.BigBlind;
@@ -611,7 +611,7 @@ namespace PTD.data {
         public Tournament() {
             m_Players = new List<Player>();
             m_AvailablePlayers = new List<Player>();
-            m_BlindScheudles = new List<BlindSchedule>();
+            m_BlindSchedules = new List<BlindSchedule>();
             //init payouts
             m_Payouts[0] = 60;
             m_Payouts[1] = 30;
