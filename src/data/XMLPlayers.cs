@@ -72,7 +72,7 @@ namespace PTD.data
             m_XMLDoc.Load(m_FileName);
 
             // Select all Player nodes
-            XmlNodeList listPlayers = m_XMLDoc.SelectNodes("//Player");
+            XmlNodeList listPlayers = m_XMLDoc.SelectNodes("//" + NODE_PLAYER);
 
             // Loop through all Player nodes
             for (int x = 0; x < listPlayers.Count; x++)
@@ -201,7 +201,7 @@ namespace PTD.data
             //Iterate through the SortedList
             foreach (KeyValuePair<string, Player> pair in m_Players)
             {
-                // Every field is written even when empty, so each saved Player has all ten child
+                // Every field is written even when empty, so each saved Player has all nine child
                 // elements.
                 Player thePlayer = pair.Value;
 

@@ -215,15 +215,13 @@ namespace PTD.data {
         public void Load() {
             m_XMLDoc.Load(m_FileName);
 
-            // The XPath literals here repeat the NODE_ constants; renaming a constant without
-            // changing these strings makes Load skip that value.
-            XmlNode nameNode = m_XMLDoc.SelectSingleNode("//Name");
+            XmlNode nameNode = m_XMLDoc.SelectSingleNode("//" + NODE_NAME);
 
             if (nameNode != null) {
                 m_CurrentTournament.Name = nameNode.InnerText;
             }
             
-            XmlNode buyInNode = m_XMLDoc.SelectSingleNode("//Buyin");
+            XmlNode buyInNode = m_XMLDoc.SelectSingleNode("//" + NODE_BUYIN);
 
                 if (buyInNode != null ) {
                     // Convert.ToSingle reads the float that Save writes and throws FormatException
@@ -232,7 +230,7 @@ namespace PTD.data {
                     m_CurrentTournament.BuyIn = Convert.ToSingle(buyInNode.InnerText) ;
                 }
 
-                XmlNode startingNode = m_XMLDoc.SelectSingleNode("//StartingChips");
+                XmlNode startingNode = m_XMLDoc.SelectSingleNode("//" + NODE_STARTINGCHIPS);
 
                 if (startingNode != null ) {
                     m_CurrentTournament.StartingChips = Convert.ToInt32(startingNode.InnerText);
@@ -242,7 +240,7 @@ namespace PTD.data {
                 // The "//" search matches Player elements anywhere in the document, not only under
                 // Players; players are added to whatever the tournament already holds, so loading
                 // twice into the same tournament adds them again.
-                XmlNodeList nodeList = m_XMLDoc.SelectNodes("//Player");
+                XmlNodeList nodeList = m_XMLDoc.SelectNodes("//" + NODE_PLAYER);
 
                     for (int i = 0; i < nodeList.Count; i ++) {
                         Player player = new Player();
@@ -273,7 +271,7 @@ namespace PTD.data {
 
                 // "//Blind" matches only elements named exactly Blind, so the Blinds parent and
                 // the BlindLevel, BlindSmall and similar children are not picked up.
-                XmlNodeList blindNodeList = m_XMLDoc.SelectNodes("//Blind");
+                XmlNodeList blindNodeList = m_XMLDoc.SelectNodes("//" + NODE_BLIND);
 
                     for (int i = 0; i < blindNodeList.Count; i ++) {
                         BlindSchedule blindSchedule = new BlindSchedule();
@@ -318,7 +316,7 @@ namespace PTD.data {
                         m_CurrentTournament.AddBlindSchedule(blindSchedule);
                     }
 
-                    XmlNodeList payoutNodeList = m_XMLDoc.SelectNodes("//Payout");
+                    XmlNodeList payoutNodeList = m_XMLDoc.SelectNodes("//" + NODE_PAYOUT);
 
                     // The array is at least ten long and zero-filled: fewer than ten Payout
                     // elements leave the remaining places at 0, and more than ten are all kept.
