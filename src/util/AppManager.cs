@@ -13,9 +13,7 @@ namespace PTD.util {
 
         // Log4net
         private ILog m_Log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
-        private ResourceManager m_FormResources =
-            new ResourceManager("PTD.Properties.Resources",
-                                    Assembly.GetExecutingAssembly());
+        private ResourceManager m_FormResources;
 
 
 
