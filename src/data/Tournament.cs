@@ -317,7 +317,7 @@ namespace PTD.data {
         /// <summary>
         /// Replaces the whole schedule. The small blind grows linearly, for example start 5 and
         /// increase 5 gives 5, 10, 15 and so on, and the big blind keeps the start ratio, rounded
-        /// down, so 5/10 gives 10/20, 15/30 and 10/25 gives 20/50. Levels run from 1 to theLevel.
+        /// down, so 5/10 gives 10/20, 15/30 and 10/25 gives 15/37. Levels run from 1 to theLevel.
         /// </summary>
         public void AutoGenerateBlindSchedule(int theStartSmall, int theStartBig,
                                                 int theLevel, int theIncrease, int theMinutes,
